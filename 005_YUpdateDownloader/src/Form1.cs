@@ -22,6 +22,7 @@ namespace YUpdateDownloader {
         private void Form1_Load(object sender, EventArgs e) {
             if (UpdateInfo.GetInfoError) {
                 Application.Exit();
+                return;
             }
             foreach (string p in UpdateInfo.AppProcessNames) {
                 processNames += p + ", ";
@@ -80,13 +81,14 @@ namespace YUpdateDownloader {
 
         private void moveToTargetDir() {
             checkAppRunning();
+            if (IsDisposed) return;
             // move files.
             
             label_progress.Text = i18N.CopyingFiles;
             Process cp = new Process();
             string cpCode = "xcopy";
             cp.StartInfo.FileName = cpCode;
-            cp.StartInfo.Arguments = "/S /Y \"" + unzipedPath + @UpdateInfo.ZipInnerPath + "\\*.*\" \"" + UpdateInfo.TargetPath + "\\\"";
+            cp.StartInfo.Arguments = "/S /Y \"" + unzipedPath + @UpdateInfo.ZipInnerPath + "\\*.*\" \"" + UpdateInfo.TargetPath + "\"";
             cp.StartInfo.CreateNoWindow = true;
             cp.StartInfo.UseShellExecute = false;
             cp.Start();

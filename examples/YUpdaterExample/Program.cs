@@ -5,7 +5,10 @@ using YUpdater;
 
 namespace YUpdaterExample
 {
-    /// <summary>Checks the update XML at the addresses given on the command line and prints what it read.</summary>
+    /// <summary>
+    /// Checks the update XML at the addresses given on the command line, prints what it read and,
+    /// when the update is newer, installs it into this program's folder.
+    /// </summary>
     static class Program
     {
         static int Main(string[] args)
@@ -35,6 +38,14 @@ namespace YUpdaterExample
             Console.WriteLine("ZipInnerPath: " + info.ZipInnerPath);
             Console.WriteLine("WhatsNew:     " + info.WhatsNew.Replace("\n", "\n              "));
             Console.WriteLine("NeedUpdate:   " + info.NeedUpdate);
+            if (info.NeedUpdate)
+            {
+                // The downloader and unzip.exe come beside this program; the downloader copies the
+                // update into this program's folder once this program has exited.
+                string folder = AppDomain.CurrentDomain.BaseDirectory;
+                updater.InstallUpdate(Path.Combine(folder, "YUpdateDownloader.exe"), Path.Combine(folder, "unzip.exe"));
+                Console.WriteLine("Installing into " + folder);
+            }
             return 0;
         }
     }
