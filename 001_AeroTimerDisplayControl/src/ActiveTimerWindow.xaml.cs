@@ -212,9 +212,9 @@ namespace AeroTimerDisplayControl
         //當選取倒計特定時間模式時
         private void calcEndTimeByUntil()
         {
-            // Throws if no date is picked; that exception is outside the try below and so is not
-            // shown as a settings error.
-            DateTime date = this.datePicker_untilDate.SelectedDate.Value;
+            // With no date picked the date is DateTime.MinValue, which the check below refuses as
+            // earlier than now.
+            DateTime date = this.datePicker_untilDate.SelectedDate.GetValueOrDefault();
 
             if (this.textBox_untilHour.Text == "") textBox_untilHour.Text = "0";
             if (this.textBox_untilMinute.Text == "") textBox_untilMinute.Text = "0";
@@ -534,7 +534,7 @@ namespace AeroTimerDisplayControl
             {
                 openFileDialog.Filter = this.fileTypeFilter;
 
-                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     this.textBox_path.Text = openFileDialog.FileName;
 

@@ -95,8 +95,8 @@ namespace AeroTimerDisplayControl {
         /// 进度
         /// </summary>
         public int Progress {
-            // The bar range is 0 to 100 in the XAML. The getter truncates fractional values, so
-            // 42.9 reads as 42.
+            // The bar range is 0 to 1000 in the XAML, the scale TimerCore computes. The getter
+            // truncates fractional values, so 42.9 reads as 42.
             get { return (int)progressBar_progress.Value; }
             set { progressBar_progress.Value = value; }
         }
