@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
@@ -23,8 +22,6 @@ namespace AeroTimerOne
         private static AeroTimerOneTrayIcon instance;
         private readonly NotifyIcon notifyIcon = new NotifyIcon();
         private readonly ToolStripMenuItem startAsMiniItem;
-        private Updater updater;
-        private bool notifyWhenNoUpdate;
 
         private AeroTimerOneTrayIcon()
         {
@@ -68,7 +65,6 @@ namespace AeroTimerOne
         /// </summary>
         public void ShowMenu()
         {
-            startAsMiniItem.Checked = Properties.Settings.Default.StartAsMini;
             notifyIcon.ContextMenuStrip.Show(Control.MousePosition);
         }
 
@@ -91,19 +87,16 @@ namespace AeroTimerOne
         /// </summary>
         public void CheckUpdate(bool notify)
         {
-            notifyWhenNoUpdate = notify;
-            updater = new Updater(updateXMLURL);
-            updater.Completed += (sender, e) => updater.MessageUpdateInfo(notifyWhenNoUpdate, "AeroTimerPlus,AeroTimerOne");
-            updater.OnError += updater_OnError;
-            updater.CheckUpdate();
-        }
-
-        private void updater_OnError(object sender, ErrorEventArgs e)
-        {
-            if (notifyWhenNoUpdate)
+            Updater updater = new Updater(updateXMLURL);
+            updater.Completed += (sender, e) => updater.MessageUpdateInfo(notify, "AeroTimerPlus,AeroTimerOne");
+            updater.OnError += (sender, e) =>
             {
-                MessageBox.Show("检查更新时出错。\n\n" + e.GetException().Message, "出错了");
-            }
+                if (notify)
+                {
+                    MessageBox.Show("检查更新时出错。\n\n" + e.GetException().Message, "出错了");
+                }
+            };
+            updater.CheckUpdate();
         }
 
         private void notifyIcon_MouseClick(object sender, MouseEventArgs e)
