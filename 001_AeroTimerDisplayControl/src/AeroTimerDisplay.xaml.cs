@@ -424,14 +424,14 @@ namespace AeroTimerDisplayControl {
             }
             else RunApp = true;
 
-            // A past-due EndApp timer has already been restarted above. Here it is disabled again
-            // and its taskbar slot is released.
+            // A past-due EndApp timer has already been restarted above. Here its timer is
+            // cancelled and its taskbar slot is released.
             if(timerPromptMethod.Method == PromptMethod.Methods.EndApp)
             {
                 if (TimeUpTime.CompareTo(DateTime.Now) < 0)
                 {
                     if (CanceledEndApp != null) CanceledEndApp(this, new EventArgs());
-                    TimerEnabled = false;
+                    timer.CancelTiming();
                     DisplayInTaskbar = false;
                 }
             }

@@ -37,7 +37,7 @@ namespace AeroTimerOne
             // Names the language to switch to, as AeroTimerPlus's language label does.
             menu.Items.Add(Thread.CurrentThread.CurrentUICulture.ToString() == "en-US" ? "简体中文" : "English", null, languageItem_Click);
             menu.Items.Add("检查更新", null, (sender, e) => CheckUpdate(true));
-            menu.Items.Add("关于 Aero Timer One", null, (sender, e) => { AboutWindow.Instance.Show(); AboutWindow.Instance.Activate(); });
+            menu.Items.Add("关于 Aero Timer One", null, (sender, e) => { AboutWindow about = AboutWindow.Instance; about.Show(); about.Activate(); });
             menu.Items.Add(new ToolStripSeparator());
             menu.Items.Add("退出", null, (sender, e) => Application.Current.Shutdown());
             notifyIcon.ContextMenuStrip = menu;

@@ -149,8 +149,8 @@ namespace AeroTimerOne
             if (this.IsVisible)
             {
                 JumpList jumpList = JumpList.CreateJumpList();
-                jumpList.AddUserTasks(new JumpListTask[]{ new JumpListLink(System.Windows.Forms.Application.ExecutablePath, "Aero Timer Plus")
-                                                          {IconReference = new Microsoft.WindowsAPICodePack.Shell.IconReference(System.Windows.Forms.Application.ExecutablePath, 0)} });
+                jumpList.AddUserTasks(new JumpListTask[]{ new JumpListLink(System.Windows.Forms.Application.StartupPath + "\\AeroTimerPlus.exe", "Aero Timer Plus")
+                                                          {IconReference = new Microsoft.WindowsAPICodePack.Shell.IconReference(System.Windows.Forms.Application.StartupPath + "\\AeroTimerPlus.exe", 0)} });
                 jumpList.AddUserTasks(new JumpListTask[]{ new JumpListLink(System.Windows.Forms.Application.StartupPath + "\\AeroTimerOne.exe","Aero Timer One")
                                                             {IconReference = new Microsoft.WindowsAPICodePack.Shell.IconReference(System.Windows.Forms.Application.StartupPath + "\\AeroTimerOne.exe", 0)} });
                 jumpList.AddUserTasks(new JumpListTask[]{ new JumpListLink("http://timer-home.example", "Aero Timer Web") 

@@ -33,12 +33,12 @@ namespace AeroTimerPlus
         }
 
         /// <summary>
-        /// Puts the icon in the tray and takes the window off the taskbar.
+        /// Puts the icon in the tray and takes a minimised window off the taskbar.
         /// </summary>
         public void Show()
         {
             notifyIcon.Visible = true;
-            Application.Current.MainWindow.Hide();
+            if (Application.Current.MainWindow.WindowState == WindowState.Minimized) Application.Current.MainWindow.Hide();
         }
 
         /// <summary>
