@@ -74,7 +74,15 @@ namespace YUpdateDownloader {
             label_progress.Text = i18N.Unzipping;
             button_go2downloadPage.Enabled = false;
 
+            // The output is read to its end: left in a full pipe, it would stop unzip from ending.
+            unzipProcess.StandardOutput.ReadToEnd();
             unzipProcess.WaitForExit();
+            // Info-ZIP's unzip ends with 1 for warnings alone; a higher code means files are missing.
+            if (unzipProcess.ExitCode > 1) {
+                MessageBox.Show(i18N.UnableToUpdate, i18N.Error, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                Close();
+                return;
+            }
             moveToTargetDir();
 
         }
@@ -93,6 +101,11 @@ namespace YUpdateDownloader {
             cp.StartInfo.UseShellExecute = false;
             cp.Start();
             cp.WaitForExit();
+            if (cp.ExitCode != 0) {
+                MessageBox.Show(i18N.UnableToUpdate, i18N.Error, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                Close();
+                return;
+            }
             delTempFile();
         }
         /// <summary>
@@ -137,6 +150,8 @@ namespace YUpdateDownloader {
                         Close();
                         Application.Exit();
                     }
+                    // Retry has checked every name again, and Cancel has ended the update.
+                    return;
                 }
 
             }

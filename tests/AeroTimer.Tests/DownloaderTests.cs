@@ -58,6 +58,9 @@ namespace AeroTimer.Tests
                     foreach (string entry in new[] { "AeroTimerPlus/readme.txt", "AeroTimerPlus/sub/notes.txt", "other.txt" })
                         using (StreamWriter writer = new StreamWriter(archive.CreateEntry(entry).Open()))
                             writer.Write("2.0 " + entry);
+                    // So many files that unzip's list of them overfills the pipe it writes to.
+                    for (int i = 0; i < 2000; i++)
+                        archive.CreateEntry("AeroTimerPlus/many/file" + i + ".txt");
                 }
                 return zip.ToArray();
             }
@@ -88,6 +91,7 @@ namespace AeroTimer.Tests
 
                     Assert.Equal("2.0 AeroTimerPlus/readme.txt", File.ReadAllText(readme));
                     Assert.Equal("2.0 AeroTimerPlus/sub/notes.txt", File.ReadAllText(Path.Combine(folder, "sub", "notes.txt")));
+                    Assert.True(File.Exists(Path.Combine(folder, "many", "file1999.txt")));
                     Assert.False(File.Exists(Path.Combine(folder, "other.txt")));
                     Assert.False(File.Exists(working + "tmp.zip"));
                     Assert.False(Directory.Exists(working + "unziped"));
