@@ -12,7 +12,7 @@ namespace MemoryFlush
         static System.Timers.Timer flushMemoryTimer;
 
         [DllImport("kernel32.dll")]
-        static extern bool SetProcessWorkingSetSize(IntPtr proc, int min, int max);
+        static extern bool SetProcessWorkingSetSize(IntPtr proc, IntPtr min, IntPtr max);
 
         /// <summary>
         /// Flush memory now.
@@ -30,7 +30,9 @@ namespace MemoryFlush
         /// </summary>
         public static void Flush(double interval)
         {
-            //Trigger memory processing at the given interval by Elapsed event
+            //Trigger memory processing at the given interval by Elapsed event; a timer from an
+            // earlier call is disposed, so only the new interval goes on.
+            if (flushMemoryTimer != null) flushMemoryTimer.Dispose();
             flushMemoryTimer = new System.Timers.Timer(interval);
             flushMemoryTimer.Elapsed += new ElapsedEventHandler(flushMemoryTimer_Elapsed);
             flushMemoryTimer.Start();
@@ -47,7 +49,8 @@ namespace MemoryFlush
         /// </summary>
         private static void dealWithPowerModeChange()
         {
-            // Add the event handler.
+            // Add the event handler, once however often Flush(interval) is called.
+            SystemEvents.PowerModeChanged -= SystemEvents_PowerModeChanged;
             SystemEvents.PowerModeChanged +=
                 new PowerModeChangedEventHandler(SystemEvents_PowerModeChanged);
         }
@@ -78,8 +81,8 @@ namespace MemoryFlush
             if (System.Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 // Passing -1 for both minimum and maximum asks Windows to trim the working set of
-                // this process, paging out whatever it can.
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                // this process, paging out whatever it can; the sizes are pointer-sized.
+                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, (IntPtr)(-1), (IntPtr)(-1));
             }
         }
 
