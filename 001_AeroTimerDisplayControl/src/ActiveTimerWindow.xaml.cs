@@ -291,9 +291,8 @@ namespace AeroTimerDisplayControl
             timerPromptMethod.URL = this.textBox_path.Text;
 
 
-            // Only these two methods need an existing file; the balloon with sound and end-app
-            // methods pass with any path text.
-            if ((this.timerPromptMethod.Method == PromptMethod.Methods.RunApp || this.timerPromptMethod.Method == PromptMethod.Methods.WindowAndSound)
+            // These methods need an existing file; the end-app method passes with any path text.
+            if ((this.timerPromptMethod.Method == PromptMethod.Methods.RunApp || this.timerPromptMethod.Method == PromptMethod.Methods.WindowAndSound || this.timerPromptMethod.Method == PromptMethod.Methods.BalloonAndSound)
                 &&
                 !File.Exists(timerPromptMethod.URL))
             {
@@ -304,7 +303,7 @@ namespace AeroTimerDisplayControl
 
 
             // Extension check is case-insensitive, so "ALARM.MP3" is accepted.
-            if (this.timerPromptMethod.Method == PromptMethod.Methods.WindowAndSound 
+            if ((this.timerPromptMethod.Method == PromptMethod.Methods.WindowAndSound || this.timerPromptMethod.Method == PromptMethod.Methods.BalloonAndSound)
                 &&
                 !timerPromptMethod.URL.EndsWith(".mp3", StringComparison.OrdinalIgnoreCase)
                 &&

@@ -609,7 +609,7 @@ namespace AeroTimerDisplayControl {
         }
         private void image_btn_cancelTiming_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            timer.CancelTiming();
+            CancelTiming();
         }
         private void image_btn_showTimerDetail_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {

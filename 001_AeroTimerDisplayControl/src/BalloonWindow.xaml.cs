@@ -53,8 +53,9 @@ namespace AeroTimerDisplayControl
             Top = SystemParameters.WorkArea.Height - Height;
             Left = SystemParameters.WorkArea.Width - Width;
             timer.Interval = 1000;
-            // OnRender can run more than once, and each run adds another Elapsed handler, so the
-            // counter can advance by more than one per second.
+            // OnRender can run more than once; the handler is taken off first, so the counter
+            // still advances by one per second.
+            timer.Elapsed -= timer_Elapsed;
             timer.Elapsed += new ElapsedEventHandler(timer_Elapsed); ;
             timer.Start();
         }
@@ -128,8 +129,10 @@ namespace AeroTimerDisplayControl
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Closing the player stops any looping sound when the window goes away.
+            // Closing the player stops any looping sound when the window goes away, and the
+            // counter stops with it.
             mediaElement_player.Close();
+            timer.Stop();
         }
     }
 }

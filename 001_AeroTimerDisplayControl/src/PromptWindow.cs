@@ -175,7 +175,7 @@ namespace AeroTimerDisplayControl
 		}
 
 		/// <summary>
-		/// Stop the music.
+		/// Stop the music and the clock.
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -184,6 +184,7 @@ namespace AeroTimerDisplayControl
 			// UnloadedBehavior is Manual, so the player has to be closed here or the sound keeps
 			// playing after the window is gone.
 			mediaElement_player.Close();
+			clockTimer.Stop();
 		}
 
 		/// <summary>

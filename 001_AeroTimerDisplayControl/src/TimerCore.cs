@@ -27,6 +27,7 @@ namespace AeroTimerDisplayControl
 		/// do not handle it twice.
 		/// </summary>
 		private bool timerUpProcessed;
+		private readonly object timeUpLock = new object();
 
 		/// <summary>
 		/// Initialize the core timer.
@@ -168,11 +169,15 @@ namespace AeroTimerDisplayControl
 		/// </summary>
 		private void timeUp()
 		{
-			if (timerUpProcessed)
+			// The check and the set are one step, so two ticks at once cannot both pass.
+			lock (timeUpLock)
 			{
-				return;
+				if (timerUpProcessed)
+				{
+					return;
+				}
+				timerUpProcessed = true;
 			}
-			timerUpProcessed = true;
 			// The timer is stopped so no more ticks arrive while prompts are shown and the next
 			// due time is worked out.
 			coreTimer.Stop();
