@@ -256,6 +256,13 @@ namespace AeroTimerOne
                 needWakeup = true;
                 aeroTimerDisplay.CancelTiming();
             }
+            // A wake with no lock brings no unlock, so the timer is reloaded here; an unlock after
+            // this reload only shows the window.
+            else if (e.Mode == PowerModes.Resume && needWakeup)
+            {
+                loadSettings();
+                needWakeup = false;
+            }
         }
 
         /// <summary>

@@ -313,6 +313,13 @@ namespace AeroTimerPlus
                     item.CancelTiming(); //有一个CanceledTiming 事件
                 }
             }
+            // A wake with no lock brings no unlock, so the timers are reloaded here; an unlock
+            // after this reload only shows the window.
+            else if (e.Mode == PowerModes.Resume && needWakeup)
+            {
+                loadAllTimerStatus();
+                needWakeup = false;
+            }
         }
 
         private void SystemEvents_SessionSwitch(object sender, SessionSwitchEventArgs e)
@@ -335,7 +342,7 @@ namespace AeroTimerPlus
         /// Runs on a worker thread, so the one-second pause does not block the UI. Everything
         /// touching the window is marshalled back through the Dispatcher. Timers cancelled at
         /// suspend are reloaded here from the state saved at suspend, once, and then the flag is
-        /// cleared.
+        /// cleared, unless the resume has already reloaded them.
         /// </summary>
         private void doAtSessionUnlock()
         {
