@@ -89,7 +89,7 @@ namespace AeroTimerDisplayControl
                 this.Background = SystemColors.GradientActiveCaptionBrush;
             this.datePicker_untilDate.IsEnabled = this.groupBox_until.IsEnabled;
 
-            //colro scheme
+            //color scheme
             for (int i = 0; i < this.comboBox_timerColor.Items.Count; i++)
             {
                 ((ComboBoxItem)this.comboBox_timerColor.Items[i]).Foreground = new SolidColorBrush(ColorScheme.SchemesList[i].ForegroundColor);
@@ -523,8 +523,8 @@ namespace AeroTimerDisplayControl
         {
             // Passes the display's saved method, which is null before the first run;
             // SetPromptWindow checks for that.
-            SetPromptWindow spw = new SetPromptWindow(this, this.display.TimerPromptMethod);
-            spw.ShowDialog();
+            SetPromptWindow setPromptWindow = new SetPromptWindow(this, this.display.TimerPromptMethod);
+            setPromptWindow.ShowDialog();
         }
 
         private void button_chooseFile_Click(object sender, RoutedEventArgs e)

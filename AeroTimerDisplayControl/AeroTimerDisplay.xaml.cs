@@ -67,12 +67,12 @@ namespace AeroTimerDisplayControl {
         private bool runApp = true;
 
         public byte BackgroundStartAplha = 170;
-        private Color backgroundColor;
         /// <summary>
         /// Shown as a LinearGradientBrush at 90 degrees from the colour at BackgroundStartAplha
         /// alpha down to the full colour. With the default of 170 (0xAA) and a given colour of
         /// #FF1E5A8C, the gradient runs from #AA1E5A8C to #FF1E5A8C.
         /// </summary>
+        private Color backgroundColor;
         private Color foregroundColor;
 
         private TimerCore timer;
@@ -124,17 +124,17 @@ namespace AeroTimerDisplayControl {
         /// icon
         /// </summary>
         private BitmapImage enableIcon,
-            disenableIcon;
+            disableIcon;
         private void initDisplayInTaskbarIcon() {
             enableIcon = new BitmapImage();
-            disenableIcon = new BitmapImage();
+            disableIcon = new BitmapImage();
             enableIcon.BeginInit();
             enableIcon.UriSource = new Uri("pack://application:,,,/AeroTimerDisplayControl;component/Images/display_progress_enable.png");
             enableIcon.EndInit();
 
-            disenableIcon.BeginInit();
-            disenableIcon.UriSource = new Uri("pack://application:,,,/AeroTimerDisplayControl;component/Images/display_progress_disable.png");
-            disenableIcon.EndInit();
+            disableIcon.BeginInit();
+            disableIcon.UriSource = new Uri("pack://application:,,,/AeroTimerDisplayControl;component/Images/display_progress_disable.png");
+            disableIcon.EndInit();
         }
         private bool displayInTaskbar = false;
         /// <summary>
@@ -165,7 +165,7 @@ namespace AeroTimerDisplayControl {
                         // count of 0 and ask for a new owner.
                         displayInTaskbar = false;
                         DisplayingInTaskbarTimerCount--;
-                        image_btn_displayInTaskbar.Source = disenableIcon;
+                        image_btn_displayInTaskbar.Source = disableIcon;
                     }
                 }
             }
@@ -449,12 +449,12 @@ namespace AeroTimerDisplayControl {
         /// <summary>
         /// 用于遮罩动画
         /// </summary>
-        DoubleAnimation xAnimation;
+        DoubleAnimation slideAnimation;
         private void initMaskAnimation()
         {
             story = new Storyboard();
-            xAnimation = new DoubleAnimation();
-            xAnimation.Duration = new Duration(TimeSpan.FromSeconds(0.3));
+            slideAnimation = new DoubleAnimation();
+            slideAnimation.Duration = new Duration(TimeSpan.FromSeconds(0.3));
 
             PropertyPath propertyPath = new PropertyPath("(0).(1)",
                         new DependencyProperty[] 
@@ -463,15 +463,15 @@ namespace AeroTimerDisplayControl {
                             TranslateTransform.YProperty
                         });
 
-            story.Children.Add(xAnimation);
-            Storyboard.SetTargetProperty(xAnimation, propertyPath);
+            story.Children.Add(slideAnimation);
+            Storyboard.SetTargetProperty(slideAnimation, propertyPath);
         }
         /// <summary>
         /// 遮罩动画
         /// </summary>
         /// <param name="mask"></param>
-        /// <param name="isHidde"></param>
-        private void MaskAnimation(Grid mask, bool isHidde)
+        /// <param name="isHidden"></param>
+        private void MaskAnimation(Grid mask, bool isHidden)
         {
             // A fresh TranslateTransform is set each time, so the slide always starts from the
             // given From value, not from where an earlier animation left the mask.
@@ -479,21 +479,21 @@ namespace AeroTimerDisplayControl {
             // One Storyboard and one DoubleAnimation are shared by every mask. They are pointed at
             // the target mask by name before each start, so each call replaces the previous
             // target.
-            Storyboard.SetTargetName(xAnimation, mask.Name);
-            if (isHidde)
+            Storyboard.SetTargetName(slideAnimation, mask.Name);
+            if (isHidden)
             {
-                xAnimation.From = 0;
+                slideAnimation.From = 0;
                 // -118 matches the control height of 118, so the mask slides fully out of view
                 // above the top edge. ClipToBounds hides the part that is outside.
-                xAnimation.To = -118;
+                slideAnimation.To = -118;
             }
             else
             {
-                xAnimation.From = -118;
-                xAnimation.To = 0;
+                slideAnimation.From = -118;
+                slideAnimation.To = 0;
             }
 
-            // This needs story and xAnimation from initMaskAnimation. Those are created in
+            // This needs story and slideAnimation from initMaskAnimation. Those are created in
             // OnRender, so this must not run before the control has been rendered.
             story.Begin(this);
         }
@@ -533,8 +533,7 @@ namespace AeroTimerDisplayControl {
         {
             // This throws if schemeIndex is outside SchemesList. Restore passes in a saved index
             // unchecked.
-            ColorScheme scheme = ColorScheme.SchemesList[schemeIndex];
-            ApplyColorScheme(scheme);
+            ApplyColorScheme(ColorScheme.SchemesList[schemeIndex]);
         }
         /// <summary>
         /// 获取当前配色方案
@@ -542,8 +541,7 @@ namespace AeroTimerDisplayControl {
         /// <returns></returns>
         public ColorScheme GetColorScheme()
         {
-            ColorScheme scheme = new ColorScheme(BackgroundStartAplha, BackgroundColor,ForegroundColor, ColorSchemeIndex);
-            return scheme;
+            return new ColorScheme(BackgroundStartAplha, BackgroundColor,ForegroundColor, ColorSchemeIndex);
         }
 
         #endregion

@@ -38,7 +38,7 @@ namespace AeroTimerDisplayControl
         bool isPlaySound;
         string url;
         bool isSoundLoop;
-        int i = 0;
+        int secondsShown = 0;
         string promptText;
 
         public string PromptText
@@ -64,13 +64,13 @@ namespace AeroTimerDisplayControl
         {
             // The counter runs on a thread-pool thread; when it reaches 15, roughly fifteen
             // seconds after the first render, the window closes.
-            i++;
+            secondsShown++;
             // Invoke marshals onto the UI thread, because System.Timers.Timer raises Elapsed off
             // the dispatcher and controls may only be touched there.
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
                 {
                     label_currentTime.Content = DateTime.Now.ToString("yyyy.M.d H:mm:ss");
-                    if (closeAfterSetTime && i == 15)
+                    if (closeAfterSetTime && secondsShown == 15)
                     {
                         this.Close();
                     }

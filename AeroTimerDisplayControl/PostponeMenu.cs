@@ -55,7 +55,7 @@ namespace AeroTimerDisplayControl
 		private PostponeMenu()
 		{
 			// The menu is built once with five fixed choices; each item's Tag holds the delay in
-			// minutes that m_Click reads back.
+			// minutes that menuItem_Click reads back.
 			this.FontFamily = new FontFamily("Microsoft YaHei");
 			this.Style = Application.Current.Resources["AeroContextMenu"] as Style;
 			this.Background = new LinearGradientBrush(Colors.White, Colors.LightBlue, 90);
@@ -81,7 +81,7 @@ namespace AeroTimerDisplayControl
 			this.Items.Add(oneHourItem);
 			foreach (MenuItem menuItem in this.Items)
 			{
-				menuItem.Click += new RoutedEventHandler(m_Click);
+				menuItem.Click += new RoutedEventHandler(menuItem_Click);
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace AeroTimerDisplayControl
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void m_Click(object sender, RoutedEventArgs e)
+		private void menuItem_Click(object sender, RoutedEventArgs e)
 		{
 			// A postpone only starts a new countdown; it is refused while the timer is running or
 			// being set, so a live countdown is never overwritten.

@@ -352,8 +352,8 @@ namespace AeroTimerDisplayControl
 		{
 			display.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, (Action)delegate()
 			{
-				BalloonWindow ballonWindow = new BalloonWindow(promptText, isPlaySound, isSoundLoop, url);
-				ballonWindow.Show();
+				BalloonWindow balloonWindow = new BalloonWindow(promptText, isPlaySound, isSoundLoop, url);
+				balloonWindow.Show();
 			});
 		}
 
