@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using Microsoft.WindowsAPICodePack.Shell;
 
 namespace AeroTimerOne
@@ -50,7 +49,7 @@ namespace AeroTimerOne
             }
             else
             {
-                this.Background = SystemColors.GradientActiveCaptionBrush as Brush;
+                this.Background = SystemColors.GradientActiveCaptionBrush;
             }
         }
 
@@ -80,7 +79,7 @@ namespace AeroTimerOne
             }
             else
             {
-                this.Background = SystemColors.GradientActiveCaptionBrush as Brush;
+                this.Background = SystemColors.GradientActiveCaptionBrush;
             }
 
             this.label_version.Content = "版本：" + Assembly.GetEntryAssembly().GetName().Version.ToString();

@@ -84,21 +84,21 @@ namespace AeroTimerOne
         /// </summary>
         private void moveToolButtons(bool onRight)
         {
-            Thickness materContainerMargin, stackPanelMargin;
+            Thickness displayBorderMargin, stackPanelMargin;
             if (onRight)
             {
                 // The two layouts mirror each other: the 26-pixel gap beside the display and the
                 // 212 offset of the button stack swap sides.
-                materContainerMargin = new Thickness(8, 8, 26, 8);
+                displayBorderMargin = new Thickness(8, 8, 26, 8);
                 stackPanelMargin = new Thickness(212, 7, 1, 6);
             }
             else
             {
-                materContainerMargin = new Thickness(26, 8, 8, 8);
+                displayBorderMargin = new Thickness(26, 8, 8, 8);
                 stackPanelMargin = new Thickness(1, 7, 212, 6);
             }
 
-            border_aeroTimerDisplay.Margin = materContainerMargin;
+            border_aeroTimerDisplay.Margin = displayBorderMargin;
             stackPanel_buttons.Margin = stackPanelMargin;
         }
 
@@ -203,8 +203,7 @@ namespace AeroTimerOne
 
             if (AeroTimerOne.Properties.Settings.Default.AeroTimer != null)
             {
-                TimerSetting ts = new TimerSetting();
-                ts = AeroTimerOne.Properties.Settings.Default.AeroTimer;
+                TimerSetting ts = AeroTimerOne.Properties.Settings.Default.AeroTimer;
                 ts.Restore(this.aeroTimerDisplay);
 
                 // A restored running timer resumes; otherwise the timer setup view is shown.
@@ -370,8 +369,8 @@ namespace AeroTimerOne
             {
                 string timeUpTime = ((AeroTimerDisplay)sender).TimeUpTime.ToString("yyyy年MM月dd日 HH:mm:ss");
                 // Only the file name is shown, not the full path.
-                string tprName = System.IO.Path.GetFileName(((AeroTimerDisplay)sender).TimerPromptMethod.URL);
-                System.Windows.MessageBox.Show("上次设定的程序（文件）应该运行时， Aero Timer One 正处于关闭状态。\n因此没能运行指定程序或打开指定的文件。\n\n时间：" + timeUpTime + "\n程序/文件：" + tprName, "运行程序/打开文件被取消", MessageBoxButton.OK, MessageBoxImage.Warning);
+                string fileName = System.IO.Path.GetFileName(((AeroTimerDisplay)sender).TimerPromptMethod.URL);
+                System.Windows.MessageBox.Show("上次设定的程序（文件）应该运行时， Aero Timer One 正处于关闭状态。\n因此没能运行指定程序或打开指定的文件。\n\n时间：" + timeUpTime + "\n程序/文件：" + fileName, "运行程序/打开文件被取消", MessageBoxButton.OK, MessageBoxImage.Warning);
             })).Start();
         }
 

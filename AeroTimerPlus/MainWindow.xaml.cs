@@ -120,8 +120,8 @@ namespace AeroTimerPlus
         /// </summary>
         private void slideSlidePanel(bool open, bool doAnimation)
         {
-            int StartH = (int)325;
-            int EndH = (int)455;
+            int StartH = 325;
+            int EndH = 455;
             if (doAnimation)
             {
                 if (open)
@@ -582,14 +582,14 @@ namespace AeroTimerPlus
         {
             int i = 0;
             int index = -1;
-            DateTime t = DateTime.Now.AddYears(1000);
+            DateTime soonestTimeUp = DateTime.Now.AddYears(1000);
             foreach (AeroTimerDisplay item in timerDisplayArray)
             {
                 if (item.TimerEnabled)
                 {
-                    if ((t - item.TimeUpTime).TotalSeconds > 0)
+                    if ((soonestTimeUp - item.TimeUpTime).TotalSeconds > 0)
                     {
-                        t = item.TimeUpTime;
+                        soonestTimeUp = item.TimeUpTime;
                         index = i;
                     }
                 }
