@@ -94,9 +94,8 @@ namespace YUpdateDownloader {
             
             label_progress.Text = i18N.CopyingFiles;
             Process cp = new Process();
-            string cpCode = "xcopy";
-            cp.StartInfo.FileName = cpCode;
-            cp.StartInfo.Arguments = "/S /Y \"" + unzipedPath + @UpdateInfo.ZipInnerPath + "\\*.*\" \"" + UpdateInfo.TargetPath + "\"";
+            cp.StartInfo.FileName = "xcopy";
+            cp.StartInfo.Arguments = "/S /Y \"" + unzipedPath + UpdateInfo.ZipInnerPath + "\\*.*\" \"" + UpdateInfo.TargetPath + "\"";
             cp.StartInfo.CreateNoWindow = true;
             cp.StartInfo.UseShellExecute = false;
             cp.Start();
@@ -125,15 +124,14 @@ namespace YUpdateDownloader {
             progressBar.Style = ProgressBarStyle.Blocks;
             MessageBox.Show(i18N.UpdateComplete, i18N.Complete, MessageBoxButtons.OK, MessageBoxIcon.Information);
             Close();
-            return;
         }
 
         private void downloader_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e) {
             progressBar.Value = e.ProgressPercentage;
             double speed;
-            long r = e.BytesReceived / 1024;
-            TimeSpan i = DateTime.Now - startDownloadTime;
-            speed = r / i.TotalSeconds;
+            long receivedKB = e.BytesReceived / 1024;
+            TimeSpan elapsed = DateTime.Now - startDownloadTime;
+            speed = receivedKB / elapsed.TotalSeconds;
             speed = Math.Round(speed, 1);
             label_progress.Text = i18N.Progress + ((e.BytesReceived / 1024).ToString() + "KB/" + (e.TotalBytesToReceive / 1024).ToString() + "KB").PadRight(20) + i18N.Speed + speed.ToString() + "KB/S";
         }

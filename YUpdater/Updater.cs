@@ -41,11 +41,9 @@ namespace YUpdater
                 processesNeedToExit = Assembly.GetEntryAssembly().GetName().Name;
             File.Copy(YUpdateDownloaderPath, UpdaterWorkingPath + "Updater.exe", true);
             File.Copy(unzipPath, UpdaterWorkingPath + "unzip.exe", true);
-            string tempPath = UpdateInfo.DownloadURL;
-            string GetURL = UpdateInfo.GetURL;
             Process UpdateProcess = new Process();
             UpdateProcess.StartInfo.FileName = UpdaterWorkingPath + "Updater.exe";
-            UpdateProcess.StartInfo.Arguments = " " + quoteArgument(tempPath) + " " + quoteArgument(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location)) + " " + quoteArgument(UpdateInfo.ZipInnerPath) + " " + quoteArgument(GetURL) + " " + quoteArgument(processesNeedToExit);
+            UpdateProcess.StartInfo.Arguments = " " + quoteArgument(UpdateInfo.DownloadURL) + " " + quoteArgument(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location)) + " " + quoteArgument(UpdateInfo.ZipInnerPath) + " " + quoteArgument(UpdateInfo.GetURL) + " " + quoteArgument(processesNeedToExit);
             UpdateProcess.Start();
         }
 
@@ -171,25 +169,25 @@ namespace YUpdater
         }
         private void startInstallUpdate()
         {
-            string Updaterfpath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
-            string YUpdaterPath = Updaterfpath + "\\YUpdateDownloader.exe";
-            string unzipPath = Updaterfpath + "\\unzip.exe";
-            InstallUpdate(YUpdaterPath, unzipPath, processesNeedToExit);
+            string programFolder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            string downloaderPath = programFolder + "\\YUpdateDownloader.exe";
+            string unzipPath = programFolder + "\\unzip.exe";
+            InstallUpdate(downloaderPath, unzipPath, processesNeedToExit);
         }
         private void downloadXML()
         {
-            WebClient WC = new WebClient();
+            WebClient webClient = new WebClient();
             try
             {
                 bool isGotXML = false;
-                foreach (string XMLloc in infoXML)
+                foreach (string xmlURL in infoXML)
                 {
                     if (isGotXML)
                         break;
                     isGotXML = true;
                     try
                     {
-                        WC.DownloadFile(XMLloc, UpdateXMLStoreLoc);
+                        webClient.DownloadFile(xmlURL, UpdateXMLStoreLoc);
                     }
                     catch
                     {
@@ -209,7 +207,7 @@ namespace YUpdater
             }
             finally
             {
-                WC.Dispose();
+                webClient.Dispose();
             }
 
         }
@@ -235,11 +233,11 @@ namespace YUpdater
                 UpdateInfo.NeedUpdate = false;
                 return;
             }
-            isNeedUpdate();
+            setNeedUpdate();
             if (Completed != null)
                 Completed(this, new EventArgs());
         }
-        private void isNeedUpdate()
+        private void setNeedUpdate()
         {
             Version currentVersion = Assembly.GetEntryAssembly().GetName().Version;
             Version newVersion;
