@@ -751,7 +751,7 @@ namespace AeroTimerPlus
             }
         }
 
-        private void checkBox_hideMainWindowAnimation_Click(object sender, RoutedEventArgs e)
+        private void checkBox_showMainWindowAnimation_Click(object sender, RoutedEventArgs e)
         {
             Properties.Settings.Default.HideMainWindowAnimation =
                 !(bool)checkBox_showMainWindowAnimation.IsChecked;
