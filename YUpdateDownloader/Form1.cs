@@ -133,7 +133,7 @@ namespace YUpdateDownloader {
             TimeSpan elapsed = DateTime.Now - startDownloadTime;
             speed = receivedKB / elapsed.TotalSeconds;
             speed = Math.Round(speed, 1);
-            label_progress.Text = i18N.Progress + ((e.BytesReceived / 1024).ToString() + "KB/" + (e.TotalBytesToReceive / 1024).ToString() + "KB").PadRight(20) + i18N.Speed + speed.ToString() + "KB/S";
+            label_progress.Text = i18N.Progress + (receivedKB.ToString() + "KB/" + (e.TotalBytesToReceive / 1024).ToString() + "KB").PadRight(20) + i18N.Speed + speed.ToString() + "KB/S";
         }
         /// <summary>
         /// 检测更新配置里的应用是否正在运行，如果在运行，没关闭则会卡死
